@@ -1,0 +1,11 @@
+/*
+ * A plain type and value pair with no logic of its own.
+ */
+namespace DalveLio.DataObjects
+{
+    public class ProductCode
+    {
+        public string Type { get; set; }
+        public string Value { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using System.Xml.Serialization;
+
+namespace DalveLio
+{
+    [System.SerializableAttribute()]
+    public enum EsigibilitaIVAType
+    {
+        D,
+
+        I,
+
+        S,
+    }
+}
