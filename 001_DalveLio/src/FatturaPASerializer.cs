@@ -660,6 +660,9 @@ namespace DalveLio
                 xmlAttributeOverrides.Add(typeof(CessionarioCommittenteType), "RappresentanteFiscale", xmlAttributes);
                 xmlAttributeOverrides.Add(typeof(FatturaElettronicaType), "versione", xmlAttributes);
                 xmlAttributeOverrides.Add(typeof(FatturaElettronicaType), "SistemaEmittente", xmlAttributes);
+                // Of the pairs, 1.1 writes the members that SetCausalePagamento fills below SDI121.
+                xmlAttributeOverrides.Add(typeof(ScontoMaggiorazioneType), "Importo", xmlAttributes);
+                xmlAttributeOverrides.Add(typeof(DatiRitenutaType), "CausalePagamento", xmlAttributes);
             }
             else if (xmlSdIVersion == XmlSdIVersion.SDI12 || xmlSdIVersion == XmlSdIVersion.SDI121)
             {
@@ -2246,7 +2249,7 @@ namespace DalveLio
             if (!string.IsNullOrEmpty(rowDetail.ReferenceAdministration))
             {
                 if (rowDetail.ReferenceAdministration.Length > 20)
-                    dettaglioLinee.RiferimentoAmministrazione = rowDetail.ReferenceAdministration.Substring(1, 20);
+                    dettaglioLinee.RiferimentoAmministrazione = rowDetail.ReferenceAdministration.Substring(0, 20);
                 else
                     dettaglioLinee.RiferimentoAmministrazione = rowDetail.ReferenceAdministration;
             }
@@ -2863,7 +2866,7 @@ namespace DalveLio
             {
                 GARSAVORigheSconMag(invoice, dettaglioLinee, GARSAVOCodiceScontoTestataDoc, posiz++);
             }
-            if (invoice.Discount1 != decimal.Zero)
+            if (invoice.Discount2 != decimal.Zero)
             {
                 GARSAVORigheSconMag(invoice, dettaglioLinee, GARSAVOCodiceScontoTestataDoc, posiz++);
             }
