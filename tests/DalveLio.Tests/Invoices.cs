@@ -10,10 +10,12 @@ namespace DalveLio.Tests
     /// </summary>
     internal static class Invoices
     {
-        public static IFatturaPASerializer CreateSerializer(bool encryption = false)
+        /// <summary>Plain leaves encryption off; otherwise the serializer keeps its defaults.</summary>
+        public static IFatturaPASerializer CreateSerializer(bool plain = true)
         {
             IFatturaPASerializer serializer = new FatturaPASerializer();
-            serializer.Encryption = encryption;
+            if (plain)
+                serializer.Encryption = false;
             serializer.AddCodingMatch("PA", CodingTypes.FiscalRegime, "ORD", "RF01", "Ordinario");
             serializer.AddCodingMatch("PA", CodingTypes.DocumentType, "FT", "TD01", "Fattura");
             serializer.AddCodingMatch("PA", CodingTypes.VATNature, "ESC", "N4", "Esente");
