@@ -24,8 +24,8 @@ namespace QuanoTec.VxDocEditor
         public string ID { get { return node.ID; } }
 
         /// <summary>
-        /// Shows the schema occurrence range, e.g. MinOccurs 1 and MaxOccurs -1 (unbounded) give
-        /// "&lt;1.n&gt;".
+        /// Shows the schema occurrence range, e.g. MinOccurs 1 and an unbounded MaxOccurs, which the
+        /// schema reader stores as decimal.MaxValue, give "&lt;1.n&gt;".
         /// </summary>
         public string Occurrance
         {
@@ -35,7 +35,7 @@ namespace QuanoTec.VxDocEditor
                     "<" +
                     node.Element.MinOccurs +
                     "." +
-                    (node.Element.MaxOccurs == -1 ? "n" : node.Element.MaxOccurs.ToString()) + ">";
+                    (node.Element.MaxOccurs == decimal.MaxValue ? "n" : node.Element.MaxOccurs.ToString()) + ">";
             }
         }
 
