@@ -1,0 +1,10 @@
+/*
+ * Downloads the SDI notification files of an invoice.
+ */
+namespace LorbeZo.EInvoicing
+{
+    public interface ISdiMessagesDownloader
+    {
+        DownloadedSdiMessageFile[] DownloadSdiMessages(string invoiceHubId);
+    }
+}

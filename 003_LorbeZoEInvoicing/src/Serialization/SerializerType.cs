@@ -1,0 +1,7 @@
+namespace LorbeZo.EInvoicing.Serialization
+{
+    enum SerializerType
+    {
+        Json
+    }
+}
