@@ -37,7 +37,7 @@ namespace LorbeZo.EInvoicing.Tests
 
         public IInvoicesSender Sender(string company) => InvoicesSenderFactory.Create(Identity(), company, Url, Url);
 
-        public UploadedInvoiceState Send(string senderId, string recipientId, string number = "1")
+        public UploadedInvoiceState Send(string senderId, string recipientId, string number = "1", IInvoicesSender through = null)
         {
             var invoice = new Invoice
             {
@@ -49,7 +49,7 @@ namespace LorbeZo.EInvoicing.Tests
                 FlowType = "SDIPR",
                 File = new File { Name = senderId + "_" + number + ".xml", Content = Encoding.UTF8.GetBytes("<FatturaElettronica>" + number + "</FatturaElettronica>") }
             };
-            return Sender(senderId).SendInvoice(invoice);
+            return (through ?? Sender(senderId)).SendInvoice(invoice);
         }
 
         public void Dispose() => server.Dispose();

@@ -1,7 +1,9 @@
 using System;
 using System.Linq;
 using System.Text;
+using LorbeZo.EInvoicing.Plugins.ApiREST;
 using LorbeZo.EInvoicing.Sending;
+using LorbeZo.Security;
 using Xunit;
 
 namespace LorbeZo.EInvoicing.Tests
@@ -64,6 +66,30 @@ namespace LorbeZo.EInvoicing.Tests
             Assert.Equal("LorbeZo API error 400 (BadRequest): The invoice file is required", noFile.Message);
             Assert.Equal(400, noFile.Data["StatusCode"]);
             Assert.Equal("LorbeZo API error 401 (Unauthorized): Missing bearer token", noToken.Message);
+        }
+
+        [Fact]
+        public void EnvironmentOverloadsTakeTheirUrlsFromTheSettings()
+        {
+            Assert.Contains("-test.", new BaseB2BEndpoints(TargetEnvironmnetType.Test).BaseB2bReadEndpoint);
+            Assert.DoesNotContain("-test.", new BaseB2BEndpoints(TargetEnvironmnetType.Production).BaseB2WriteEndpoint);
+            string[] settings = { "LORBEZO_TEST_B2B_READ_ENDPOINT", "LORBEZO_TEST_B2B_WRITE_ENDPOINT" };
+            try
+            {
+                foreach (string setting in settings)
+                    Environment.SetEnvironmentVariable(setting, platform.Url);
+                string sender = Platform.NewCompany();
+                var invoicesSender = InvoicesSenderFactory.Create(Platform.Identity(), sender, TargetEnvironmnetType.Test);
+
+                var sent = platform.Send(sender, Platform.NewCompany(), through: invoicesSender);
+
+                Assert.Equal(sent.HubId, invoicesSender.GetInvoicesStates(new ActiveInvoicesStatesSelectionCriteria { SenderId = sender }).Single().HubId);
+            }
+            finally
+            {
+                foreach (string setting in settings)
+                    Environment.SetEnvironmentVariable(setting, null);
+            }
         }
     }
 }
