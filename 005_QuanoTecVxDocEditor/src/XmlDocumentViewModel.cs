@@ -362,7 +362,8 @@ namespace QuanoTec.VxDocEditor
 
         public XmlNodeViewModel CreateNode(string name, XmlNodeViewModel parent)
         {
-            XmlNode node = xmlDocument.CreateNode(XmlNodeType.Element, name, parent.NamespaceURI);
+            // Only the root is in the format's namespace; the elements under it are in none.
+            XmlNode node = xmlDocument.CreateNode(XmlNodeType.Element, name, parent.Parent == null ? null : parent.NamespaceURI);
             return CreateNode(node, parent);
         }
 
