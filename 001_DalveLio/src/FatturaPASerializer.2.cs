@@ -1,6 +1,7 @@
 namespace DalveLio
 {
     using System;
+    using System.Collections;
     using System.Collections.Generic;
     using System.IO;
     using System.Linq;
@@ -53,6 +54,12 @@ namespace DalveLio
         private long lineNumber;
         private bool isB2B;
         private InvoiceFileEncryption invoiceFileEncryption;
+
+        /// <summary>
+        /// XmlSerializers built with overrides, one per SdI version for every instance: the
+        /// framework does not reuse the assembly it generates for each of them.
+        /// </summary>
+        private static readonly Hashtable serializers = Hashtable.Synchronized(new Hashtable());
 
         #region IFatturaPASerializer public methods
         void IFatturaPASerializer.AddCoding(string area, CodingTypes codingType, string code, string description)
@@ -347,10 +354,15 @@ namespace DalveLio
             
             using (MemoryStream memoryStream = new MemoryStream())
             {
-                // Overriding
-                XmlAttributeOverrides xmlAttributeOverrides = this.GetOverriddenAttributesByVersion();
+                XmlSerializer serializer = (XmlSerializer)serializers[this.xmlSdIVersion];
+                if (serializer == null)
+                {
+                    // Overriding
+                    XmlAttributeOverrides xmlAttributeOverrides = this.GetOverriddenAttributesByVersion();
 
-                XmlSerializer serializer = new XmlSerializer(fatturaElettronicaType.GetType(), xmlAttributeOverrides);
+                    serializer = new XmlSerializer(fatturaElettronicaType.GetType(), xmlAttributeOverrides);
+                    serializers[this.xmlSdIVersion] = serializer;
+                }
 
                 // UTF8Encoding(false) writes no byte order mark. Because of that, the string
                 // decoded from the stream does not start with a BOM character before the XML

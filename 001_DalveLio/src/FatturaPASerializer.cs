@@ -185,13 +185,12 @@ namespace DalveLio
             var matchFound = codingMatches.Find(area, CodingTypes.VATNature, code).FirstOrDefault();
             if (matchFound != null)
             {
-                // The shortened code is assigned back onto the match object that Find returned,
-                // and the parse below reads it from that object, so later lookups of the same code
-                // see whatever that object now holds.
+                // The shortened code goes into a copy of the match, so the stored match keeps its
+                // code for later invoices.
                 if (ForceEncodingsVer1_2 && matchFound.DestinationCode.Length >= 2)
                     //Se la versione della codifica è la 1.2 allora tutti i codici coppia a 3 ex N2.1 vengono tolti il 
                     //punto e trasformati nei rispettivi codici coppia a 2 (N2,N3 ecc...) 
-                    matchFound.DestinationCode = matchFound.DestinationCode.Substring(0, 2);
+                    matchFound = new VATNatureCodingMatch { DestinationCode = matchFound.DestinationCode.Substring(0, 2) };
 
                 if (((VATNatureCodingMatch)matchFound).TryParseNaturaType(out natura))
                 {
@@ -320,9 +319,9 @@ namespace DalveLio
         private InvoiceFileEncryption invoiceFileEncryption = new InvoiceFileEncryption();
 
         /// <summary>
-        /// Cache degli XmlSerializer per versione dello sdi
+        /// Cache degli XmlSerializer per versione dello sdi, comune a tutte le istanze
         /// </summary>
-        private Hashtable serializers = new Hashtable();
+        private static readonly Hashtable serializers = Hashtable.Synchronized(new Hashtable());
 
         /// <summary>
         /// Numero progressivo della linea utilizzato per la valorizzazione del campo NumeroLinea nel dettaglio linee
@@ -618,7 +617,7 @@ namespace DalveLio
                 XmlAttributeOverrides xmlAttributeOverrides = GetOverriddenAttributesByVersion();
                 // An XmlSerializer built with XmlAttributeOverrides generates a new temporary
                 // assembly each time and the framework does not reuse it, so the Hashtable keeps
-                // one instance per version for the life of this object.
+                // one instance per version for every serializer object.
                 serializer = new XmlSerializer(typeof(FatturaElettronicaType), xmlAttributeOverrides);
                 serializers[cacheKey] = serializer;
             }

@@ -152,8 +152,10 @@ namespace DalveLio
         {
             // Resource names take the DalveLio. prefix, e.g. "DalveLio.fatturapa_v1.1.xsd". If no
             // resource has that name, the stream is null and the StreamReader constructor throws.
-            StreamReader sr = new StreamReader(Assembly.GetExecutingAssembly().GetManifestResourceStream("DalveLio." + name));
-            return XmlSchema.Read(sr, null);
+            using (StreamReader sr = new StreamReader(Assembly.GetExecutingAssembly().GetManifestResourceStream("DalveLio." + name)))
+            {
+                return XmlSchema.Read(sr, null);
+            }
         }
 
         /// <summary>

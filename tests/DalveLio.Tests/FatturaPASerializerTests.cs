@@ -5,6 +5,9 @@ using DalveLio;
 using DalveLio.DataObjects;
 using Xunit;
 
+// The serializer test counts the assemblies that XmlSerializer generates, so no other test runs beside it.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace DalveLio.Tests
 {
     public class FatturaPASerializerTests
@@ -97,6 +100,46 @@ namespace DalveLio.Tests
             var summary = xml.Descendants("DatiRiepilogo").Last();
             Assert.Equal("N4", summary.Element("Natura").Value);
             Assert.Equal("Esente art. 10", summary.Element("RiferimentoNormativo").Value);
+        }
+
+        [Fact]
+        public void NatureCutForVersion12StaysWithThatInvoice()
+        {
+            var serializer = Invoices.CreateSerializer();
+            serializer.AddCodingMatch("PA", CodingTypes.VATNature, "N21", "N2.1", "Non soggetta");
+            string Natura(bool forceVersion12)
+            {
+                var invoice = Invoices.CreateInvoice();
+                invoice.ForceEncodingsVer1_2 = forceVersion12;
+                invoice.AddRowDetail(new RowDetail { RowType = RowDetailTypes.GoodsAndServices, RowNumber = 2, Description = "Art. 7", Price = 2, TotalAmount = 2m, TaxCode = "N21" });
+                return XDocument.Parse(serializer.SerializeToXmlSdIPA(invoice, XmlSdIVersion.SDI12)).Descendants("DettaglioLinee").Last().Element("Natura").Value;
+            }
+
+            Assert.Equal("N2", Natura(true));
+            Assert.Equal("N2.1", Natura(false));
+        }
+
+        [Fact]
+        public void SerializerForAVersionIsGeneratedOnceForAllInstances()
+        {
+            int Generated() => AppDomain.CurrentDomain.GetAssemblies().Count(a => a.IsDynamic);
+            Invoices.CreateSerializer().SerializeToXmlSdIPA(Invoices.CreateInvoice(), XmlSdIVersion.SDI12);
+            int before = Generated();
+
+            Invoices.CreateSerializer().SerializeToXmlSdIPA(Invoices.CreateInvoice(), XmlSdIVersion.SDI12);
+
+            Assert.Equal(before, Generated());
+        }
+
+        [Fact]
+        public void BatchWithoutExpiryDateReadsAsNoDateThroughCom()
+        {
+            IRowDetail row = new RowDetail();
+            row.AddBatchDetail("L1", 2m);
+
+            IBatchDetail batch = ((RowDetail)row).BatchDetails.Single();
+
+            Assert.Equal(DateTime.MinValue, batch.ExpiryDate);
         }
 
         [Fact]

@@ -87,9 +87,9 @@ namespace DalveLio.DataObjects
         {
             get
             {
-                // Reads Value directly, so the date must be set first. On an unset date, Nullable
-                // Value throws InvalidOperationException instead of returning a sentinel.
-                return this.ExpiryDate.Value;
+                // COM has no nullable date, so an unset date reads as DateTime.MinValue, which the
+                // model uses for no date.
+                return this.ExpiryDate ?? DateTime.MinValue;
             }
             set
             {
