@@ -280,8 +280,8 @@ namespace LorbeZo.EInvoicing.Sending
         /// </remarks>
         public Status GetCurrentStatus()
         {
-            // A null history gives null. An empty history reaches the FirstOrDefault fallback
-            // below, which also returns null. With no HUB entry at all, the first entry is
+            // A null history gives null. An empty history reaches the LastOrDefault fallback
+            // below, which also returns null. With no HUB entry at all, the most recent entry is
             // returned, whatever its type.
             if (this.StatusHistory == null)
                 return null;
@@ -307,7 +307,7 @@ namespace LorbeZo.EInvoicing.Sending
                 }
             }
             else
-                currentStatus = StatusHistory.Statuses.FirstOrDefault();
+                currentStatus = StatusHistory.Statuses.LastOrDefault();
             
             return currentStatus;
         }
