@@ -31,14 +31,23 @@ namespace QuanoTec.VxDocEditor
                             // explicit Yes from the user.
                             if (MessageBoxResult.Yes == MessageBox.Show("Il contenuto del file XML è stato modificato.\nSi desidera salvare le modifiche ?", "Attenzione", MessageBoxButton.YesNo))
                             {
-                                xmlDocMerger.Save();
+                                try
+                                {
+                                    xmlDocMerger.Save();
+                                }
+                                catch (Exception exc)
+                                {
+                                    // A failed save is shown to the user, as the editor shows its
+                                    // other errors.
+                                    MessageBox.Show(exc.Message);
+                                }
                             }
                         }
                     }
                 }
                 catch (Exception)
                 {
-                    // Any exception from loading or saving falls back to the standalone editor.
+                    // Any exception from loading falls back to the standalone editor.
                     StartEditorStandalone();
                 }
             }
