@@ -125,8 +125,8 @@ namespace QuanoTec.VxDocEditor
 
         /// <summary>
         /// The handler is attached before LoadXml so a selection raised while loading already
-        /// refreshes the panes. The field is assigned directly, so no PropertyChanged is raised for
-        /// XmlDocumentViewModel.
+        /// refreshes the panes. The field is assigned directly, and PropertyChanged is raised for
+        /// XmlDocumentViewModel once the document is loaded.
         /// </summary>
         public void LoadXmlDocument(string fileName, string xmlContent)
         {
@@ -139,6 +139,7 @@ namespace QuanoTec.VxDocEditor
 
             xmlDocumentViewModel.SelectedNodeChanged += new SelectedNodeChangedEventHandler(xmlDocumentViewModel_SelectedNodeChanged);
             xmlDocumentViewModel.LoadXml(fileName, xmlContent);
+            this.OnPropertyChanged(() => this.XmlDocumentViewModel);
         }
 
         void xmlDocumentViewModel_SelectedNodeChanged(object sender, SelectedNodeChangedEventArgs e)

@@ -209,11 +209,11 @@ namespace QuanoTec.VxDocEditor
                 XmlNodeList xnl = xmlDocument.GetElementsByTagName("Allegati");
                 foreach (XmlNode xn in xnl)
                 {
-                    // Only an Allegati element whose last child is Attachment is counted, and it
-                    // is assumed to hold a text node; an empty Attachment would throw here.
-                    if (xn.LastChild.Name == "Attachment")
+                    // Only an Allegati element whose last child is Attachment is counted; an empty
+                    // Allegati or Attachment counts no bytes.
+                    if (xn.LastChild?.Name == "Attachment")
                     {
-                        totBytesForAtts = totBytesForAtts + (long)Encoding.UTF8.GetByteCount(xn.LastChild.FirstChild.Value);
+                        totBytesForAtts = totBytesForAtts + (long)Encoding.UTF8.GetByteCount(xn.LastChild.InnerText);
                     }
                 }
 
@@ -295,11 +295,12 @@ namespace QuanoTec.VxDocEditor
             // Taken before the view models are built; building them does not modify the document.
             OriginalXmlContent = xmlDocument.InnerXml;
 
-            // If the document has more than one top-level child, for example a declaration or a
-            // comment, the last one wins and becomes RootNode.
+            // Of the top-level children, for example a declaration, a comment and the element,
+            // the element becomes RootNode.
             foreach (XmlNode node in xmlDocument.ChildNodes)
             {
-                RootNode = CreateNode(node, null);
+                if (node.NodeType == XmlNodeType.Element)
+                    RootNode = CreateNode(node, null);
             }
 
             Children.Add(RootNode);

@@ -77,13 +77,10 @@ namespace QuanoTec.VxDocEditor
             this.ExtractEInvoiceFormatVersion();
         }
 
-        /// <summary>
-        /// EInvoiceFormatVersion is not reset here, so it keeps the previous value when the new
-        /// document has no marker.
-        /// </summary>
         private void ExtractEInvoiceFormatVersion()
         {
             IdentityEInvoiceLayout = string.Empty;
+            this.EInvoiceFormatVersion = string.Empty;
             XmlNodeList elements = xmlDocument.GetElementsByTagName(NodeName_EInvoiceFormatVersion);
             if (elements.Count > 0)
             {
@@ -91,9 +88,9 @@ namespace QuanoTec.VxDocEditor
                 if (identityCausaleField.IndexOf("Formato #TS") >= 0)
                 {
                     this.IdentityEInvoiceLayout = identityCausaleField;
-                    // Text must start with the marker for Remove to be correct; e.g. "Formato
-                    // #TS1.2#" gives "1.2".
-                    this.EInvoiceFormatVersion = IdentityEInvoiceLayout.Remove(0, "Formato #TS".Length).Replace("#", "");
+                    // Drops the text up to the end of the marker; e.g. "Formato #TS1.2#" gives
+                    // "1.2".
+                    this.EInvoiceFormatVersion = IdentityEInvoiceLayout.Remove(0, identityCausaleField.IndexOf("Formato #TS") + "Formato #TS".Length).Replace("#", "");
                 }
             }
         }
@@ -112,6 +109,7 @@ namespace QuanoTec.VxDocEditor
         {
             this.FormatoTrasmissione = string.Empty;
             this.FormatVersion = string.Empty;
+            this.isSDILayout = false;
             XmlNodeList elements = xmlDocument.GetElementsByTagName(NodeName_FormatoTrasmissione);
             if (elements.Count > 0)
             {
@@ -126,8 +124,6 @@ namespace QuanoTec.VxDocEditor
                     formatPrefix == formatPrefixPR ||
                     formatPrefix == formatPrefixSDI)
                 {
-                    // isSDILayout is only ever set true, never reset, so once one loaded document
-                    // matches it stays true for this instance.
                     isSDILayout = true;
                 }
             }

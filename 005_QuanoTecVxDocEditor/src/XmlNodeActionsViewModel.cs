@@ -62,8 +62,8 @@ namespace QuanoTec.VxDocEditor
         {
             get
             {
-                // Throws while no action has been selected.
-                return this.SelectedAction.IsEnabled;
+                // False while no action has been selected.
+                return this.SelectedAction != null && this.SelectedAction.IsEnabled;
             }
         }
 

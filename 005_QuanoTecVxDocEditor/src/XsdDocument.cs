@@ -14,9 +14,9 @@ namespace QuanoTec.VxDocEditor
     /// </summary>
     internal class XsdDocument
     {
-        private List<XsdElement> complexTypes;
-        private List<XsdElement> simpleTypes;
-        private List<XsdElement> elements;
+        private List<XsdElement> complexTypes = new List<XsdElement>();
+        private List<XsdElement> simpleTypes = new List<XsdElement>();
+        private List<XsdElement> elements = new List<XsdElement>();
         private string xsd;
         private bool elementsLoaded;
 
@@ -28,7 +28,7 @@ namespace QuanoTec.VxDocEditor
 
         /// <summary>
         /// Only top-level schema items are walked; included or imported schemas are not followed,
-        /// since the resolver is null. If the schema cannot be read, the lists stay null but the
+        /// since the resolver is null. If the schema cannot be read, the lists stay empty and the
         /// loaded flag is still set.
         /// </summary>
         private void LoadElements()
@@ -164,17 +164,9 @@ namespace QuanoTec.VxDocEditor
                 xsdElement.IsAlternative = true;
             }
 
-            // GetComplexTypeSequence already registers the anonymous type and walks its sequence.
-            // Walking it again here adds each child element a second time.
-            XmlSchemaSequence sequence = this.GetComplexTypeSequence(element);
-            if (sequence != null)
-            {
-                this.AddElementToComplexType(element);
-                // Nested children number from zero; this does not change the caller's index,
-                // because the parameter is passed by value.
-                index = 0;
-                this.AddSequence(sequence, ref index);
-            }
+            // GetComplexTypeSequence registers the anonymous type and walks its sequence, where
+            // nested children number from zero.
+            this.GetComplexTypeSequence(element);
 
             // Links the element under the nearest enclosing complex type, found by name. Named
             // types are matched by type name and anonymous ones by their owner element's name.
@@ -250,7 +242,7 @@ namespace QuanoTec.VxDocEditor
                 name = element.RefName.Name;
 
                 // the signature is not edited
-                if (name != null && name.ToUpper() == "SIGNATURE")
+                if (name != null && name.ToUpperInvariant() == "SIGNATURE")
                 {
                     name = null;
                 }
