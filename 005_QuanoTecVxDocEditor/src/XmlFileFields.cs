@@ -85,12 +85,13 @@ namespace QuanoTec.VxDocEditor
             if (elements.Count > 0)
             {
                 var identityCausaleField = elements[0].InnerText;
-                if (identityCausaleField.IndexOf("Formato #TS") >= 0)
+                int markerIndex = identityCausaleField.IndexOf("Formato #TS");
+                if (markerIndex >= 0)
                 {
                     this.IdentityEInvoiceLayout = identityCausaleField;
                     // Drops the text up to the end of the marker; e.g. "Formato #TS1.2#" gives
                     // "1.2".
-                    this.EInvoiceFormatVersion = IdentityEInvoiceLayout.Remove(0, identityCausaleField.IndexOf("Formato #TS") + "Formato #TS".Length).Replace("#", "");
+                    this.EInvoiceFormatVersion = IdentityEInvoiceLayout.Remove(0, markerIndex + "Formato #TS".Length).Replace("#", "");
                 }
             }
         }
