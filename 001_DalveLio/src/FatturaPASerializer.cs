@@ -1038,7 +1038,7 @@ namespace DalveLio
             {
                 // Relies on the enum's numeric order placing SDI11 below SDI12. SDI11 copies the
                 // recipient code as it is and has no PECDestinatario.
-                if ((int)xmlSdIVersion < (int)XmlSdIVersion.SDI12)//inferiore a sdi 12 ecc 
+                if (xmlSdIVersion < XmlSdIVersion.SDI12)//inferiore a sdi 12 ecc 
                 {
                     fatturaElettronicaType.FatturaElettronicaHeader.DatiTrasmissione.CodiceDestinatario = invoice.Recipient.Code;
                 }
@@ -1306,7 +1306,7 @@ namespace DalveLio
             // Below SDI121 (so SDI11 and SDI12) the reason goes to CausalePagamento12, the member
             // the SDI12 overrides leave visible; SDI121 uses CausalePagamento. In both branches an
             // empty or unknown reason code stops the serialization.
-            if ((int)xmlSdIVersion < (int)XmlSdIVersion.SDI121)
+            if (xmlSdIVersion < XmlSdIVersion.SDI121)
             {
                 CausalePagamentoType12 causalePagamento12;
                 if (Enum.TryParse<CausalePagamentoType12>(invoice.WithholdingTax.ReasonPayment, out causalePagamento12))
@@ -1683,7 +1683,7 @@ namespace DalveLio
                     {
                         CodingMatch paymentMethod = codingMatches.Find(AreaB2B, CodingTypes.PaymentMethod, paymentDetail.TypeCode).FirstOrDefault();
                         if (paymentMethod != null)
-                            dettaglioPagamento.CodicePagamento = ((PaymentMethodCodingMatch)paymentMethod).CalculateEFatturaDescription();
+                            dettaglioPagamento.CodicePagamento = paymentMethod.CalculateEFatturaDescription();
                         else
                             throw new Exception("AddDatiPagamento: corrispondenza non trovata per settore B2B - tipologia Modalità pagamento - codice " + paymentDetail.TypeCode);
                     }
