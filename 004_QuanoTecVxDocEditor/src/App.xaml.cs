@@ -19,13 +19,13 @@ namespace QuanoTec.VxDocEditor
             {
                 try
                 {
-                    XmlDocEditorLoader xmlDocMerger = new XmlDocEditorLoader();
+                    XmlDocEditorLoader editorLoader = new XmlDocEditorLoader();
                     // LoadXml is expected to run the editing session; the checks below read its
                     // outcome afterwards.
-                    xmlDocMerger.LoadXml(e.Args[0]);
-                    if (xmlDocMerger.HasBeenChanged)
+                    editorLoader.LoadXml(e.Args[0]);
+                    if (editorLoader.HasBeenChanged)
                     {
-                        if (xmlDocMerger.ReturnConfirmed)
+                        if (editorLoader.ReturnConfirmed)
                         {
                             // Saving needs both a change and a confirmed return, and then an
                             // explicit Yes from the user.
@@ -33,7 +33,7 @@ namespace QuanoTec.VxDocEditor
                             {
                                 try
                                 {
-                                    xmlDocMerger.Save();
+                                    editorLoader.Save();
                                 }
                                 catch (Exception exc)
                                 {
