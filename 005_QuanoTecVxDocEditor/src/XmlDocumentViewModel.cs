@@ -206,14 +206,14 @@ namespace QuanoTec.VxDocEditor
                 // for base64 text equals its character count.
                 long totBytesForAtts = 0L;
 
-                XmlNodeList xnl = xmlDocument.GetElementsByTagName("Allegati");
+                XmlNodeList xnl = xmlDocument.GetElementsByTagName(XmlFileFields.NodeName_Allegati);
                 foreach (XmlNode xn in xnl)
                 {
                     // Only an Allegati element whose last child is Attachment is counted; an empty
                     // Allegati or Attachment counts no bytes.
-                    if (xn.LastChild?.Name == "Attachment")
+                    if (xn.LastChild?.Name == XmlFileFields.NodeName_Attachment)
                     {
-                        totBytesForAtts = totBytesForAtts + (long)Encoding.UTF8.GetByteCount(xn.LastChild.InnerText);
+                        totBytesForAtts = totBytesForAtts + Encoding.UTF8.GetByteCount(xn.LastChild.InnerText);
                     }
                 }
 

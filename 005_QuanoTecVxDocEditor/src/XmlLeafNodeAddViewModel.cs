@@ -51,10 +51,10 @@ namespace QuanoTec.VxDocEditor
         {
             if (node.Document.IsFatturaPA)
             {
-                XmlNodeViewModel brother = this.Leaves.Where(p => p.Name == "NomeAttachment").FirstOrDefault();
+                XmlNodeViewModel brother = this.Leaves.Where(p => p.Name == XmlFileFields.NodeName_NomeAttachment).FirstOrDefault();
                 brother.Value = Path.GetFileName(file);
 
-                brother = this.Leaves.Where(p => p.Name == "FormatoAttachment").FirstOrDefault();
+                brother = this.Leaves.Where(p => p.Name == XmlFileFields.NodeName_FormatoAttachment).FirstOrDefault();
                 string extension = Path.GetExtension(file);
                 if (!string.IsNullOrEmpty(extension))
                 {

@@ -165,13 +165,13 @@ namespace QuanoTec.VxDocEditor
 
                 if (this.node.Parent != null)
                 {
-                    XmlNodeViewModel xmlNode = this.node.Parent.Children.Where(p => p.Name == "NomeAttachment").FirstOrDefault();
+                    XmlNodeViewModel xmlNode = this.node.Parent.Children.Where(p => p.Name == XmlFileFields.NodeName_NomeAttachment).FirstOrDefault();
                     if (xmlNode != null && !string.IsNullOrEmpty(xmlNode.Value))
                     {
                         fileName = xmlNode.Value;
                     }
 
-                    xmlNode = this.node.Parent.Children.Where(p => p.Name == "FormatoAttachment").FirstOrDefault();
+                    xmlNode = this.node.Parent.Children.Where(p => p.Name == XmlFileFields.NodeName_FormatoAttachment).FirstOrDefault();
                     if (xmlNode != null && !string.IsNullOrEmpty(xmlNode.Value))
                     {
                         extension = xmlNode.Value;

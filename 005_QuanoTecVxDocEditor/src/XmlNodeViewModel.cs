@@ -242,7 +242,6 @@ namespace QuanoTec.VxDocEditor
             get
             {
                 List<XmlNodeViewModel> lvm = new List<XmlNodeViewModel>();
-                lvm = new List<XmlNodeViewModel>();
 
                 if (Element != null)
                 {
