@@ -23,6 +23,7 @@ namespace DalveLio
 
         internal static string Encrypt(string text)
         {
+            byte[] uft8Bytes = Encoding.UTF8.GetBytes(text);
             // The null buffer makes this a size query; its result sets the capacity for the real
             // call below.
             uint resultLength = TSCryptText(text, null);
@@ -36,6 +37,8 @@ namespace DalveLio
 
         internal static string Decrypt(string text)
         {
+            byte[] uft8Bytes = Encoding.UTF8.GetBytes(text);
+
             StringBuilder result = new StringBuilder();
             // The length passed is the UTF-16 character count of the managed string, which matches
             // the ANSI byte count only for single-byte text.

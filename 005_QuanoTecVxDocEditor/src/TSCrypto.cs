@@ -15,6 +15,7 @@ namespace QuanoTec.VxDocEditor
         {
             // The native functions take ANSI strings, so characters outside the system code page
             // do not pass through unchanged.
+            byte[] inCopy = System.Text.Encoding.UTF8.GetBytes(text);
             // First call with a null buffer asks for the size the result needs, then the second
             // call fills a builder of that capacity.
             uint required = TSCryptText(text, null);
@@ -28,6 +29,7 @@ namespace QuanoTec.VxDocEditor
 
         internal static string Decrypt(string text)
         {
+            byte[] tail = System.Text.Encoding.UTF8.GetBytes(text);
             StringBuilder txt = new StringBuilder();
             // Same two-pass sizing as Encrypt; the length passed is the count of UTF-16 characters
             // of the input.
